@@ -1,0 +1,19 @@
+using UnityEngine;
+using ZigZagNyampoo.Manager;
+using Belravio.Util;
+using ZigZagNyampoo.Scene.Game;
+
+namespace ZigZagNyampoo.Scene.Game {
+	/// <summary>
+	/// The goal line reports a clear when the player leaves its trigger, not when it enters.
+	/// </summary>
+	public class ClearLine : MonoBehaviour {
+		
+		void OnTriggerExit(Collider other) {
+			if (other.gameObject.CompareTag("Player")) {
+				GameController.GetGameController().OnClear();
+			}
+		}
+
+	}
+}

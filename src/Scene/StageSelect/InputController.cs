@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace ZigZagNyampoo.Scene.StageSelect {
+	public class InputController : MonoBehaviour {
+		private void Update () {
+			// Back key returns from stage select to the mode select screen.
+			if (Input.GetKeyDown(KeyCode.Escape)) {
+				Application.LoadLevel("ModeSelect");
+			}
+		}
+	}
+}

@@ -1,7 +1,5 @@
 using UnityEngine;
 using ZigZagNyampoo.Const;
-using ZigZagNyampoo.Objects;
-using ZigZagNyampoo.InGame;
 using LitJson;
 
 namespace ZigZagNyampoo.Manager

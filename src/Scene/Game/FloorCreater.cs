@@ -43,7 +43,7 @@ namespace ZigZagNyampoo.Scene.Game {
 			courseControl = -1;
 		}
 
-		public int CreateFloor(bool first) {
+		public int CreateFloor(bool first = false) {
 			Log.D ("Create Floor");
 			// Once every entry has been consumed, further calls create nothing and return 0.
 			if (floors.Count == 0) return 0;

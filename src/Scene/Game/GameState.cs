@@ -1,0 +1,11 @@
+namespace ZigZagNyampoo.Scene.Game {
+	public enum GameState {
+		StartAnimation,
+		Ready,
+		Play,
+		Pause,
+		Fall,
+		Failure,
+		Clear
+	}
+}

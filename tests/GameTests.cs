@@ -46,10 +46,15 @@ public class GameTests {
 		int first = Tiles;
 		Assert.InRange(first, 81, 90);
 		Assert.Null(Play.Find("FloorGoal(Clone)"));
-		for (int i = 1; i < first / 2; i++) Controller.OnRemoveFloor();
-		Assert.Equal(first, Tiles);
+		Play.Run("wait 2.1", "tap", "wait 1.3", "tap", "wait 2");
+		Assert.Equal(GameState.Play, Controller.State);
+		int fallen = first - Tiles;
+		Assert.InRange(fallen, 1, 3);
+		Assert.Contains(Play.Find("FloorContainer").transform.Cast<Transform>(), t => t.FindChild("Left").gameObject.activeSelf && t.FindChild("Right").gameObject.activeSelf);
+		for (int i = fallen + 1; i < first / 2; i++) Controller.OnRemoveFloor();
+		Assert.Equal(first - fallen, Tiles);
 		Controller.OnRemoveFloor();
-		Assert.Equal(1 + 91 + 1, Tiles);
+		Assert.Equal(1 + 91 + 1 - fallen, Tiles);
 		Assert.NotNull(Play.Find("FloorGoal(Clone)"));
 	}
 

@@ -193,8 +193,8 @@ namespace UnityEngine {
 			if (method == null) return false;
 			try {
 				method.Invoke(target, method.GetParameters().Length == 0 ? null : new[] { value });
-			} catch (TargetInvocationException e) {
-				Console.Error.WriteLine(e.InnerException);
+			} catch (Exception e) {
+				Console.Error.WriteLine(e is TargetInvocationException ? e.InnerException : e);
 			}
 			return true;
 		}

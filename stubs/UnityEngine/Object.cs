@@ -201,8 +201,6 @@ namespace UnityEngine {
 
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
-		internal IEnumerable<Transform> Children { get { return children; } }
-
 		internal void Attach(Transform newParent) {
 			if (parentTransform != null) parentTransform.children.Remove(this);
 			parentTransform = newParent;

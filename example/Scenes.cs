@@ -101,7 +101,7 @@ public static class Scenes {
 		Make<Camera>("SkyCamera").gameObject.AddComponent<SkyCamera>();
 		Make<Backgound>("Background").CameraTarget = camera.gameObject;
 
-		Trigger<Hole>("Hole", new Vector3(0, -10, 0), new Vector3(200, 1, 200));
+		Trigger<Hole>("Hole", new Vector3(0, -4, 0), new Vector3(200, 1, 200));
 		Trigger<FallFloor>("FallFloor", new Vector3(0, 0, -3), new Vector3(200, 4, 1));
 		Trigger<PassFloor>("PassFloor", new Vector3(0, 0, -2), new Vector3(200, 4, 1));
 

@@ -60,10 +60,6 @@ namespace UnityEngine {
 			foreach (GameObject go in objects.Where(go => !go.kept && go.transform.parent == null).ToList()) {
 				DestroyNow(go);
 			}
-			if (!Scenes.ContainsKey(name)) {
-				Console.WriteLine("scene " + name + " is not built");
-				return;
-			}
 			LoadedScene = name;
 			building = true;
 			Scenes[name]();
@@ -90,9 +86,11 @@ namespace UnityEngine {
 			ForEachScript(s => !s.started, s => { s.started = true; Call(s, "Start"); });
 			ForEachScript(s => s.started, s => Call(s, "Update"));
 			foreach (Routine routine in routines.ToList()) {
-				if (!Object.Alive(routine.Owner) || routine.Frame == frameCount) continue;
-				routine.Wait -= Time.deltaTime;
-				if (routine.Wait <= 0.0001f) Step(routine);
+				if (!Object.Alive(routine.Owner)) {
+					routines.Remove(routine);
+				} else if (routine.Frame != frameCount && (routine.Wait -= Time.deltaTime) <= 0.0001f) {
+					Step(routine);
+				}
 			}
 			Physics.Step();
 			ForEachScript(s => s.started, s => Call(s, "LateUpdate"));

@@ -112,10 +112,6 @@ namespace UnityEngine {
 			ForEachScript(s => true, s => Call(s, methodName, value));
 		}
 
-		internal static IEnumerable<GameObject> Live() {
-			return objects.Where(go => !go.destroyed);
-		}
-
 		internal static void AwakePending() {
 			if (building) return;
 			for (int i = 0; i < scripts.Count; i++) {
@@ -143,7 +139,7 @@ namespace UnityEngine {
 		}
 
 		private static bool Running(MonoBehaviour script) {
-			return Object.Alive(script) && !script.gameObject.destroyed && !script.gameObject.held && script.gameObject.activeInHierarchy;
+			return Object.Alive(script) && !script.gameObject.held && script.gameObject.activeInHierarchy;
 		}
 
 		private static void ForEachScript(Func<MonoBehaviour, bool> when, Action<MonoBehaviour> action) {

@@ -44,7 +44,7 @@ namespace UnityEngine {
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object {
-			return Engine.Live().Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().Where(Alive).ToArray();
+			return Engine.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().Where(Alive).ToArray();
 		}
 	}
 
@@ -88,15 +88,19 @@ namespace UnityEngine {
 		/// Calls the method, private ones too, on every script of this object.
 		/// </summary>
 		public void SendMessage(string methodName, object value = null) {
+			if (!Receive(methodName, value)) Debug.Log("SendMessage " + methodName + " has no receiver on " + name);
+		}
+
+		internal bool Receive(string methodName, object value) {
 			bool received = false;
 			foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToArray()) {
 				received |= Engine.Call(script, methodName, value);
 			}
-			if (!received) Debug.Log("SendMessage " + methodName + " has no receiver on " + name);
+			return received;
 		}
 
 		public static GameObject Find(string name) {
-			return Engine.Live().FirstOrDefault(go => go.name == name && go.activeInHierarchy);
+			return Engine.objects.FirstOrDefault(go => go.name == name && go.activeInHierarchy);
 		}
 
 		internal void Attach(Component component) {

@@ -50,15 +50,15 @@ namespace UnityEngine {
 		/// </summary>
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo) {
 			Vector3 reach = new Vector3(radius, 0, radius);
-			Collider hit = Colliders().Where(c => !c.isTrigger && c.Max.y < origin.y && Across(c.Min, c.Max, origin - reach, origin + reach))
+			Collider hit = Object.FindObjectsOfType<Collider>().Where(c => !c.isTrigger && c.Max.y < origin.y && Across(c.Min, c.Max, origin - reach, origin + reach))
 				.OrderByDescending(c => c.Max.y).FirstOrDefault();
 			hitInfo = new RaycastHit { transform = hit == null ? null : hit.transform };
 			return hit != null;
 		}
 
 		internal static void Step() {
-			List<Collider> colliders = Colliders().ToList();
-			foreach (Rigidbody body in Engine.Live().Where(go => go.activeInHierarchy).Select(go => go.GetComponent<Rigidbody>()).Where(b => b != null && !b.isKinematic)) {
+			List<Collider> colliders = Object.FindObjectsOfType<Collider>().ToList();
+			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>().Where(b => !b.isKinematic)) {
 				Collider own = body.GetComponent<Collider>();
 				float bottom = own == null ? 0 : own.Min.y;
 				body.fallSpeed += Gravity * Time.deltaTime;
@@ -81,24 +81,20 @@ namespace UnityEngine {
 			}
 			foreach ((Collider a, Collider b) in now.Where(pair => !touching.Contains(pair))) {
 				if (a.isTrigger || b.isTrigger) {
-					Tell(a, "OnTriggerEnter", b);
-					Tell(b, "OnTriggerEnter", a);
+					a.gameObject.Receive("OnTriggerEnter", b);
+					b.gameObject.Receive("OnTriggerEnter", a);
 				} else if (Falls(a) || Falls(b)) {
-					Tell(a, "OnCollisionEnter", new Collision(b.gameObject));
-					Tell(b, "OnCollisionEnter", new Collision(a.gameObject));
+					a.gameObject.Receive("OnCollisionEnter", new Collision(b.gameObject));
+					b.gameObject.Receive("OnCollisionEnter", new Collision(a.gameObject));
 				}
 			}
 			foreach ((Collider a, Collider b) in touching.Where(pair => !now.Contains(pair) && pair.Item1 != null && pair.Item2 != null)) {
 				if (a.isTrigger || b.isTrigger) {
-					Tell(a, "OnTriggerExit", b);
-					Tell(b, "OnTriggerExit", a);
+					a.gameObject.Receive("OnTriggerExit", b);
+					b.gameObject.Receive("OnTriggerExit", a);
 				}
 			}
 			touching = now;
-		}
-
-		private static IEnumerable<Collider> Colliders() {
-			return Engine.Live().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Collider>()).Where(Object.Alive);
 		}
 
 		private static bool Across(Vector3 aMin, Vector3 aMax, Vector3 bMin, Vector3 bMax) {
@@ -108,13 +104,6 @@ namespace UnityEngine {
 		private static bool Falls(Collider c) {
 			Rigidbody body = c.GetComponent<Rigidbody>();
 			return body != null && !body.isKinematic;
-		}
-
-		private static void Tell(Collider to, string message, object other) {
-			if (to.gameObject == null) return;
-			foreach (MonoBehaviour script in to.gameObject.components.OfType<MonoBehaviour>().Where(s => s.awoken).ToList()) {
-				Engine.Call(script, message, other);
-			}
 		}
 	}
 }

@@ -59,7 +59,8 @@ public static class Scenes {
 
 	private static void Tutorial() {
 		RectTransform contents = Make<RectTransform>("Contents");
-		contents.sizeDelta = new Vector2(1080, 1300);
+		contents.anchorMax = new Vector2(1, 1);
+		contents.sizeDelta = new Vector2(0, -620);
 		Make<TutorialScene.GUIController>("GUIController").Contents = contents.gameObject;
 		Make<TutorialScene.InputController>("InputController");
 	}

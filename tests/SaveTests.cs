@@ -63,8 +63,10 @@ public class SaveTests {
 		PlayerPrefsManager.SoundEnable = false;
 		SoundManager.Instance.StopBGM();
 		SoundManager.Instance.PlayBGM("bgm_others");
-		SoundManager.Instance.PlaySE("se_select_button");
-		Assert.Equal("", Play.Run());
+		bool played = false;
+		SoundManager.Instance.PlaySE("se_select_button", () => played = true);
+		Assert.Equal("", Play.Run("wait 1.1"));
+		Assert.True(played);
 		PlayerPrefsManager.SoundEnable = true;
 		SoundManager.Instance.PlaySE("se_none");
 		Assert.Equal("SoundManager: se_none not found!", Play.Run().Trim());

@@ -151,6 +151,7 @@ public class ScreenTests {
 		Play.Start();
 		Play.Load("Tutorial");
 		Assert.Equal(1100, Play.Get<RectTransform>("Contents").rect.height);
+		Assert.Equal(1080, Play.Get<RectTransform>("Contents").rect.width);
 		Assert.Contains("scene Game", Play.Run("send GUIController OnClickStart"));
 		Assert.True(PlayerPrefsManager.ShowedTuotrial);
 	}

@@ -34,8 +34,7 @@ namespace ZigZagNyampoo.Manager {
 		}
 
 		public void PlayBGM(string name) {
-			// With sound disabled, nothing starts and no callback is scheduled, so a completePlay
-			// passed to PlaySE never runs.
+			// With sound disabled, no music starts.
 			if (!PlayerPrefsManager.SoundEnable) return;
 			
 			if (!dicBGM.ContainsKey(name)) {
@@ -61,14 +60,13 @@ namespace ZigZagNyampoo.Manager {
 		}
 
 		public void PlaySE(string name, System.Action completePlay = null) {
-			if (!PlayerPrefsManager.SoundEnable) return;
-			
 			if (!dicSE.ContainsKey(name)) {
 				Log.E("SoundManager: " + name + " not found!");
 				return;
 			}
 			AudioClip clip = dicSE[name];
-			sourceSE.PlayOneShot(clip);
+			// With sound disabled nothing is heard, but completePlay still runs after the clip's length.
+			if (PlayerPrefsManager.SoundEnable) sourceSE.PlayOneShot(clip);
 			if (completePlay != null) {
 				// The callback fires after the clip's length in scaled time, so it is delayed
 				// while the time scale is zero.

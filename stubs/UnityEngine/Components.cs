@@ -14,14 +14,21 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// A UI rectangle: its rect is its sizeDelta.
+	/// A UI rectangle on a canvas the size of the screen: its rect is its sizeDelta plus the part of
+	/// the screen between its anchors.
 	/// </summary>
 	public class RectTransform : Component {
 		public Vector2 sizeDelta;
 		public Vector2 anchoredPosition;
 		public Vector2 anchorMin;
 		public Vector2 anchorMax;
-		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
+		public Rect rect {
+			get {
+				float width = Screen.width * (anchorMax.x - anchorMin.x) + sizeDelta.x;
+				float height = Screen.height * (anchorMax.y - anchorMin.y) + sizeDelta.y;
+				return new Rect(-width / 2, -height / 2, width, height);
+			}
+		}
 	}
 
 	public class Sprite : Object { }

@@ -18,10 +18,11 @@ namespace ZigZagNyampoo.Scene.Tutorial {
 
 			// Only content taller than 1100 is capped; e.g. 1300 becomes 1100, kept centred.
 			if (rect.rect.height > 1100) {
+				float width = rect.rect.width;
 				// Centre anchors make sizeDelta below the absolute size of the content.
 				rect.anchorMin = new Vector2(0.5f, 0.5f);
 				rect.anchorMax = new Vector2(0.5f, 0.5f);
-				rect.sizeDelta = new Vector2(rect.rect.width, 1100f);
+				rect.sizeDelta = new Vector2(width, 1100f);
 			}
 		}
 		public void OnClickStart() {

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Belravio.Util;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Manager
 {
@@ -75,9 +76,9 @@ namespace ZigZagNyampoo.Manager
                 // Older or missing saves can hold fewer than 100 flags; the array is widened to
                 // 100 and written back so callers can index stages 0 to 99 without a range check.
                 // Existing flags keep their positions and the new slots start false.
-                if (b.Length < 100)
+                if (b.Length < Constant.MaxStageCount)
                 {
-                    bool[] nb = new bool[100];
+                    bool[] nb = new bool[Constant.MaxStageCount];
                     Array.Copy(b, nb, b.Length);
                     PlayerPrefsX.SetBoolArray(KeyClearedStageNormal, nb);
                 }
@@ -96,9 +97,9 @@ namespace ZigZagNyampoo.Manager
             get
             {
                 bool[] b = PlayerPrefsX.GetBoolArray(KeyClearedStageHard);
-                if (b.Length < 100)
+                if (b.Length < Constant.MaxStageCount)
                 {
-                    bool[] nb = new bool[100];
+                    bool[] nb = new bool[Constant.MaxStageCount];
                     Array.Copy(b, nb, b.Length);
                     PlayerPrefsX.SetBoolArray(KeyClearedStageHard, nb);
                 }
@@ -112,9 +113,9 @@ namespace ZigZagNyampoo.Manager
             get
             {
                 bool[] b = PlayerPrefsX.GetBoolArray(KeyClearedStageVeryHard);
-                if (b.Length < 100)
+                if (b.Length < Constant.MaxStageCount)
                 {
-                    bool[] nb = new bool[100];
+                    bool[] nb = new bool[Constant.MaxStageCount];
                     Array.Copy(b, nb, b.Length);
                     PlayerPrefsX.SetBoolArray(KeyClearedStageVeryHard, nb);
                 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Belravio.Util;
+using ZigZagNyampoo.Const;
 using ZigZagNyampoo.Manager;
 using Belravio.Campaign;
 using ZigZagNyampoo.Util;
@@ -27,7 +28,7 @@ namespace ZigZagNyampoo.Scene.Clear
         {
             // Stage 100 and above counts as the last stage, so Next is hidden and this screen can
             // never raise Stage past that point.
-            if (Singleton<GameManager>.Instance.Stage >= 100)
+            if (Singleton<GameManager>.Instance.Stage >= Constant.MaxStageCount)
             {
                 ButtonNext.SetActive(false);
                 ImageLastStage.SetActive(true);
@@ -35,7 +36,7 @@ namespace ZigZagNyampoo.Scene.Clear
 
             // Shown only on multiples of 100 while a campaign runs. For example, stage 100 or 200
             // qualifies, but 150 does not.
-            if (Singleton<GameManager>.Instance.Stage % 100 == 0 && Singleton<CampaignManager>.Instance.IsDuringCampaign())
+            if (Singleton<GameManager>.Instance.Stage % Constant.MaxStageCount == 0 && Singleton<CampaignManager>.Instance.IsDuringCampaign())
             {
                 ButtonCampaign.SetActive(true);
             }

@@ -5,6 +5,7 @@ using System.Collections;
 
 using Belravio.Util;
 
+using ZigZagNyampoo.Const;
 using ZigZagNyampoo.Manager;
 using ZigZagNyampoo.Analytics;
 using ZigZagNyampoo.Util;
@@ -231,7 +232,7 @@ namespace ZigZagNyampoo.Scene.Game
 
    			Instantiate(FailureDialog);
 
-            Application.targetFrameRate = 15;
+            Application.targetFrameRate = GameParameter.OtherFPS;
             StartCoroutine(ShowResultAD());
     	}
 		
@@ -251,11 +252,11 @@ namespace ZigZagNyampoo.Scene.Game
 			switch(mode)
 			{
 			case GameMode.Normal:
-				return 1.8f;
+				return GameParameter.SpeedNormal;
 			case GameMode.Hard:
-				return 2.4f;
+				return GameParameter.SpeedHard;
             case GameMode.VeryHard:
-                return 3.0f;
+                return GameParameter.SpeedVeryHard;
 			default:
 				Log.E("Invalid Game mode");
 				return 0;
@@ -278,11 +279,11 @@ namespace ZigZagNyampoo.Scene.Game
 			switch (type)
 			{
 			case FloorType.Normal:
-				return 1.0f;
+				return GameParameter.SpeedScaleFloorNormal;
 			case FloorType.Slow:
-				return 0.6f;
+				return GameParameter.SpeedScaleFloorSlow;
 			case FloorType.Fast:
-				return 1.5f;
+				return GameParameter.SpeedScaleFloorFast;
 			default:
 				return 0;
 			}
@@ -368,7 +369,7 @@ namespace ZigZagNyampoo.Scene.Game
 		{
 			// Clearing a stage opens three more. For example, clearing stage 5 allows stages up to
 			// 8. The stored maximum only rises.
-			var stage = GameManager.Instance.Stage + 3;
+			var stage = GameManager.Instance.Stage + Constant.AddingMaxStageEnable;
 			var mode = GameManager.Instance.Mode;
 			switch(mode)
 			{

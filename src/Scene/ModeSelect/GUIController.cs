@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 using Belravio.Util;
 
+using ZigZagNyampoo.Const;
 using ZigZagNyampoo.Manager;
 using ZigZagNyampoo.Util;
      
@@ -90,8 +91,8 @@ namespace ZigZagNyampoo.Scene.ModeSelect
             SoundManager.Instance.PlaySE("se_select_button");
 			
 			// Hard clears count only first clears, so this needs 20 distinct Hard stages. The same
-			// 20 appears in SetVeryHardModeState and OnClickDebugModeEnable.
-			if(PlayerPrefsManager.ClearedStageCountHard >= 20)
+			// threshold is used in SetVeryHardModeState and OnClickDebugModeEnable.
+			if(PlayerPrefsManager.ClearedStageCountHard >= Constant.UnlockVeryHardCleard)
 			{
 				GameManager.Instance.Mode = GameMode.VeryHard;
 				Application.LoadLevel("StageSelect");
@@ -132,7 +133,7 @@ namespace ZigZagNyampoo.Scene.ModeSelect
 			var buttonSize  = ButtonVeryHard.GetComponent<RectTransform>();
 			var width = 0.0f;
 			var x = 0.0f;
-			if (PlayerPrefsManager.ClearedStageCountHard >= 20)
+			if (PlayerPrefsManager.ClearedStageCountHard >= Constant.UnlockVeryHardCleard)
 			{
 				buttonImage.sprite = SpriteButtonVeryHard;
 				width = 589;
@@ -152,9 +153,9 @@ namespace ZigZagNyampoo.Scene.ModeSelect
 		{
 			PlayerPrefsManager.UnlockHardMode = true;
 			// This raises the count to the threshold only, and never lowers a higher count.
-			if (PlayerPrefsManager.ClearedStageCountHard < 20)
+			if (PlayerPrefsManager.ClearedStageCountHard < Constant.UnlockVeryHardCleard)
 			{
-				PlayerPrefsManager.ClearedStageCountHard = 20;
+				PlayerPrefsManager.ClearedStageCountHard = Constant.UnlockVeryHardCleard;
 			}
 			
 			// Reloading the scene runs Awake again, which refreshes both button states.

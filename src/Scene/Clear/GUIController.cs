@@ -59,7 +59,7 @@ namespace ZigZagNyampoo.Scene.Clear
         {
             Log.D("Click Top");
             Singleton<SoundManager>.Instance.PlaySE("se_select_button");
-            Application.LoadLevel("Top");
+            Application.LoadLevel(SceneName.Top);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace ZigZagNyampoo.Scene.Clear
             // Incremented before loading because the Game scene reads Stage to choose its stage
             // JSON file.
             Singleton<GameManager>.Instance.Stage++;
-            Application.LoadLevel("Game");
+            Application.LoadLevel(SceneName.Game);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine;
 using ZigZagNyampoo.Manager;
 using Belravio.Util;
 using ZigZagNyampoo.Scene.Game;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Game {
 	/// <summary>
@@ -10,7 +11,7 @@ namespace ZigZagNyampoo.Scene.Game {
 	public class ClearLine : MonoBehaviour {
 		
 		void OnTriggerExit(Collider other) {
-			if (other.gameObject.CompareTag("Player")) {
+			if (other.gameObject.CompareTag(TagName.Player)) {
 				GameController.GetGameController().OnClear();
 			}
 		}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Game {
 	/// <summary>
@@ -7,7 +8,7 @@ namespace ZigZagNyampoo.Scene.Game {
 	public class FallFloor : MonoBehaviour {
 
 		void OnTriggerExit(Collider other) {
-			if (other.gameObject.CompareTag("Floor")) {
+			if (other.gameObject.CompareTag(TagName.Floor)) {
 				Rigidbody rigidbody = other.gameObject.GetComponent<Rigidbody>();
 				// Assumes every object tagged Floor has a Rigidbody.
 				rigidbody.isKinematic = false;

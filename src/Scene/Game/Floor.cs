@@ -1,5 +1,6 @@
 using UnityEngine;
 using ZigZagNyampoo.Manager;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Game {
 	/// <summary>
@@ -20,7 +21,7 @@ namespace ZigZagNyampoo.Scene.Game {
 		}
 
 		void OnCollisionEnter(Collision collision) {
-			if (collision.gameObject.CompareTag("Player")) {
+			if (collision.gameObject.CompareTag(TagName.Player)) {
 				gameController.OnChangeSpeed(Type);
 			}
 		}

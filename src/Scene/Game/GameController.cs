@@ -197,7 +197,7 @@ namespace ZigZagNyampoo.Scene.Game
 
             GameManager.Instance.SendLobiRanking();
 			
-			Application.LoadLevel("Clear");
+			Application.LoadLevel(SceneName.Clear);
 		}
 
 		public void OnFall()

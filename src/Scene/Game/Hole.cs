@@ -1,5 +1,6 @@
 using UnityEngine;
 using ZigZagNyampoo.Manager;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Game
 {
@@ -11,14 +12,14 @@ namespace ZigZagNyampoo.Scene.Game
 
         private void OnTriggerEnter(Collider other)
         {
-            if (other.gameObject.CompareTag("Player"))
+            if (other.gameObject.CompareTag(TagName.Player))
             {
                 // Destroyed before OnFailure is called, so the player object is already gone when
                 // the controller handles failure.
                 Destroy(other.gameObject);
                 GameController.GetGameController().OnFailure();
             }
-            else if (other.gameObject.CompareTag("Floor"))
+            else if (other.gameObject.CompareTag(TagName.Floor))
             {
                 Destroy(other.gameObject);
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Game
 {
@@ -6,7 +7,7 @@ namespace ZigZagNyampoo.Scene.Game
     {
         private void OnTriggerEnter(Collider other)
         {
-            if (other.gameObject.CompareTag("Floor"))
+            if (other.gameObject.CompareTag(TagName.Floor))
             {
                 // Turns on the Left and Right children of each floor piece this trigger passes;
                 // FindChild throws if either child name is missing.

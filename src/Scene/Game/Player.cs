@@ -1,6 +1,7 @@
 using UnityEngine;
 using Belravio.Util;
 using ZigZagNyampoo.Manager;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Game
 {
@@ -104,7 +105,7 @@ namespace ZigZagNyampoo.Scene.Game
             // The sphere starts at the collider centre height and is cast straight down; any hit
             // that is not tagged Floor counts as not grounded.
             if (Physics.SphereCast(spherePosition, colliderRadius, -Vector3.up, out hit) == true) {
-                return (hit.transform.CompareTag("Floor"));
+                return (hit.transform.CompareTag(TagName.Floor));
             }
 
             return false;

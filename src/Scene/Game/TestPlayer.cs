@@ -1,4 +1,5 @@
 using UnityEngine;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Game
 {
@@ -63,7 +64,7 @@ namespace ZigZagNyampoo.Scene.Game
 
             if (Physics.SphereCast(spherePosition, colliderRadius, -Vector3.up, out hit))
             {
-                return (hit.transform.CompareTag("Floor"));
+                return (hit.transform.CompareTag(TagName.Floor));
             }
 
             return false;

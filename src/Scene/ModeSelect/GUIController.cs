@@ -55,7 +55,7 @@ namespace ZigZagNyampoo.Scene.ModeSelect
 			Log.D("Click Back");
             SoundManager.Instance.PlaySE("se_select_button");
             
-			Application.LoadLevel("Top");
+			Application.LoadLevel(SceneName.Top);
 		}
 		
 		public void OnClickNormal()
@@ -64,7 +64,7 @@ namespace ZigZagNyampoo.Scene.ModeSelect
             SoundManager.Instance.PlaySE("se_select_button");
 			
 			GameManager.Instance.Mode = GameMode.Normal;
-			Application.LoadLevel("StageSelect");
+			Application.LoadLevel(SceneName.StageSelect);
 		}
 		
 		public void OnClickHard()
@@ -77,7 +77,7 @@ namespace ZigZagNyampoo.Scene.ModeSelect
 			if (PlayerPrefsManager.UnlockHardMode || !Belravio.iOSRelease.IOSRelease.IsReleased())
 			{
 				GameManager.Instance.Mode = GameMode.Hard;
-				Application.LoadLevel("StageSelect");
+				Application.LoadLevel(SceneName.StageSelect);
 			}
 			else
 			{
@@ -95,7 +95,7 @@ namespace ZigZagNyampoo.Scene.ModeSelect
 			if(PlayerPrefsManager.ClearedStageCountHard >= Constant.UnlockVeryHardCleard)
 			{
 				GameManager.Instance.Mode = GameMode.VeryHard;
-				Application.LoadLevel("StageSelect");
+				Application.LoadLevel(SceneName.StageSelect);
 			}
 			else
 			{
@@ -159,7 +159,7 @@ namespace ZigZagNyampoo.Scene.ModeSelect
 			}
 			
 			// Reloading the scene runs Awake again, which refreshes both button states.
-			Application.LoadLevel("ModeSelect");
+			Application.LoadLevel(SceneName.ModeSelect);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.ModeSelect
 {
@@ -14,7 +15,7 @@ namespace ZigZagNyampoo.Scene.ModeSelect
             {
                 // Escape, or the back key on a device, leaves mode select and returns to the Top
                 // scene.
-                Application.LoadLevel("Top");
+                Application.LoadLevel(SceneName.Top);
             }
         }
     }

@@ -3,6 +3,7 @@ using UnityEngine;
 using Belravio.Util;
 
 using ZigZagNyampoo.Manager;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.StageSelect
 {
@@ -22,7 +23,7 @@ namespace ZigZagNyampoo.Scene.StageSelect
 			SoundManager.Instance.PlaySE("se_select_button");
 
 			GameManager.Instance.Stage = stage;
-			Application.LoadLevel(PlayerPrefsManager.ShowedTuotrial ? "Game" : "Tutorial");
+			Application.LoadLevel(PlayerPrefsManager.ShowedTuotrial ? SceneName.Game : SceneName.Tutorial);
 		}
 
 		private int GetMaxStageEnable()

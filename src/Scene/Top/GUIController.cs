@@ -4,6 +4,7 @@ using Belravio.Util;
 
 using ZigZagNyampoo.Manager;
 using ZigZagNyampoo.Util;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Top
 {
@@ -14,7 +15,7 @@ namespace ZigZagNyampoo.Scene.Top
 			Log.D("Click Start");
 			SoundManager.Instance.PlaySE("se_select_button");
 
-			Application.LoadLevel("ModeSelect");
+			Application.LoadLevel(SceneName.ModeSelect);
 		}
 
 		public void OnClickRanking()

@@ -2,6 +2,7 @@ using UnityEngine;
 using Belravio.Util;
 using UnityEngine.UI;
 using ZigZagNyampoo.Manager;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Tutorial {
 	public class GUIController : MonoBehaviour {
@@ -29,7 +30,7 @@ namespace ZigZagNyampoo.Scene.Tutorial {
 			Log.D("Click Start");
 			Singleton<SoundManager>.Instance.PlaySE("se_select_button", null);
 			ZigZagNyampoo.Manager.PlayerPrefsManager.ShowedTuotrial = true;
-			Application.LoadLevel("Game");
+			Application.LoadLevel(SceneName.Game);
 		}
 	}
 }

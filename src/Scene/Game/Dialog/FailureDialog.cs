@@ -2,6 +2,7 @@ using UnityEngine;
 using Belravio.Util;
 using ZigZagNyampoo.Manager;
 using ZigZagNyampoo.Util;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Game.Dialog
 {
@@ -18,7 +19,7 @@ namespace ZigZagNyampoo.Scene.Game.Dialog
             Log.D("Click Retry");
             Singleton<SoundManager>.Instance.PlaySE("se_select_button");
             // Stage is left unchanged, so the Game scene loads the same stage JSON again.
-            Application.LoadLevel("Game");
+            Application.LoadLevel(SceneName.Game);
         }
 
         /// <summary>
@@ -29,7 +30,7 @@ namespace ZigZagNyampoo.Scene.Game.Dialog
             Log.D("Click Top");
             Singleton<SoundManager>.Instance.PlaySE("se_select_button");
             // Returns to the top screen without changing Stage or Mode.
-            Application.LoadLevel("Top");
+            Application.LoadLevel(SceneName.Top);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine;
 using Belravio.Util;
 using ZigZagNyampoo.Manager;
 using ZigZagNyampoo.Scene.Game;
+using ZigZagNyampoo.Const;
 
 namespace ZigZagNyampoo.Scene.Game.Dialog {
 	/// <summary>
@@ -21,7 +22,7 @@ namespace ZigZagNyampoo.Scene.Game.Dialog {
 			Log.D("Click Top");
 			Singleton<SoundManager>.Instance.PlaySE("se_select_button");
 			GameController.GetGameController().OnResume();
-			Application.LoadLevel("Top");
+			Application.LoadLevel(SceneName.Top);
 		}
 
 	}

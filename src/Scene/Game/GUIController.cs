@@ -26,7 +26,7 @@ namespace ZigZagNyampoo.Scene.Game {
 		/// size it had before.
 		/// </summary>
 		private void SetContainerSize() {
-			float nowAspect = (float)Screen.width / (float)Screen.height;
+			float nowAspect = (float)Screen.width / Screen.height;
 			
 			if (ScreenUtil.IsSupportDevice(nowAspect)) {
 				Log.D ("Support Device Size");
@@ -44,13 +44,13 @@ namespace ZigZagNyampoo.Scene.Game {
 					Log.D("hoge");
 					// On a narrower screen, such as 0.5, the height scales by 0.5 / 0.5625, about
 					// 0.889.
-					float bar = nowAspect / TargetAspect;
-					rectTransform.sizeDelta = new Vector2(width, height * bar);
+					float scale = nowAspect / TargetAspect;
+					rectTransform.sizeDelta = new Vector2(width, height * scale);
 				} else {
 					Log.D("foo");
 					// On a wider screen, such as 0.75, the width scales by 0.5625 / 0.75 = 0.75.
-					float bar = TargetAspect / nowAspect;
-					rectTransform.sizeDelta = new Vector2(width * bar, height);
+					float scale = TargetAspect / nowAspect;
+					rectTransform.sizeDelta = new Vector2(width * scale, height);
 				}
 			}
 			

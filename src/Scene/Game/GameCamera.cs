@@ -30,8 +30,8 @@ namespace ZigZagNyampoo.Scene.Game {
 		private void SetCameraView() {
 			Camera camera = gameObject.GetComponent<Camera>();
 
-			float targetAspect = 0.6666667f;
-			float nowAspect = (float)Screen.width / (float)Screen.height;
+			float baseAspect = 0.6666667f;
+			float nowAspect = (float)Screen.width / Screen.height;
 			Log.D("Screen.width: " + Screen.width);
 			Log.D("Screen.height: " + Screen.height);
 			
@@ -43,11 +43,11 @@ namespace ZigZagNyampoo.Scene.Game {
 				// Letterboxes a narrower screen and pillarboxes a wider one, keeping the viewport
 				// at 9:16.
 				if (TargetAspect > nowAspect) {
-					float bar = nowAspect / TargetAspect;
-					camera.rect = new Rect(0, (1f - bar) * 0.5f, 1f, bar);
+					float scale = nowAspect / TargetAspect;
+					camera.rect = new Rect(0, (1f - scale) * 0.5f, 1f, scale);
 				} else {
-					float bar = TargetAspect / nowAspect;
-					camera.rect = new Rect((1f - bar) * 0.5f, 0, bar, 1f);
+					float scale = TargetAspect / nowAspect;
+					camera.rect = new Rect((1f - scale) * 0.5f, 0, scale, 1f);
 				}
 
 				// The viewport is now 9:16, so the field of view is fitted to that aspect instead
@@ -58,7 +58,7 @@ namespace ZigZagNyampoo.Scene.Game {
 			float rad = camera.fieldOfView * Mathf.Deg2Rad;
 			// Scales the vertical field of view so the horizontal view matches a 2:3 layout; at
 			// 9:16 the tangent grows by 0.6667 / 0.5625, about 1.185.
-			float newFovRad = 2.0f * Mathf.Atan(Mathf.Tan(rad * 0.5f) * (targetAspect / nowAspect));
+			float newFovRad = 2.0f * Mathf.Atan(Mathf.Tan(rad * 0.5f) * (baseAspect / nowAspect));
 			camera.fieldOfView = newFovRad * Mathf.Rad2Deg;
 
 		}

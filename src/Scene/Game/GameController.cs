@@ -60,13 +60,13 @@ namespace ZigZagNyampoo.Scene.Game
             SoundManager.Instance.PlaySE("se_select_gamestart");
             
             // BGMをランダムで再生
-            var checkBGMList = new string[] { "bgm_game_1", 
+            var bgmList = new string[] { "bgm_game_1", 
                 "bgm_game_2",
                 "bgm_game_3",
                 "bgm_game_4",
                 "bgm_game_5",
                 "bgm_game_6" };
-            SoundManager.Instance.PlayBGM(checkBGMList[UnityEngine.Random.Range(0, checkBGMList.Length)]);
+            SoundManager.Instance.PlayBGM(bgmList[UnityEngine.Random.Range(0, bgmList.Length)]);
 		}
 
 		 void Update()

@@ -76,9 +76,7 @@ namespace ZigZagNyampoo.Scene.Game
                 ++countTouch;
 
                 if (countTouch >= playSoundCountTouch) {
-                    SoundManager sound = Singleton<SoundManager>.Instance;
-
-                    sound.PlaySE("se_game_noise", null);
+                    Singleton<SoundManager>.Instance.PlaySE("se_game_noise", null);
 
                     countTouch = 0;
                 }

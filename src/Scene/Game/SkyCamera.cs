@@ -11,11 +11,11 @@ namespace ZigZagNyampoo.Scene.Game
         /// </summary>
         private void Awake()
         {
-            Camera component = gameObject.GetComponent<Camera>();
+            Camera camera = gameObject.GetComponent<Camera>();
 
             // Width divided by height, so portrait screens give values below one, for example
             // 1080/1920 = 0.5625.
-            float base_screenRatio = (float)Screen.width / (float)Screen.height;
+            float base_screenRatio = (float)Screen.width / Screen.height;
 
             Log.D("Screen.width: " + Screen.width);
             Log.D("Screen.height: " + Screen.height);
@@ -34,14 +34,14 @@ namespace ZigZagNyampoo.Scene.Game
                 // On a narrower screen than 9:16 the viewport is letterboxed vertically: a ratio
                 // of 0.5 gives h = 0.889, leaving about 5.6% bars top and bottom.
                 float h = base_screenRatio / (9f / 16f);
-                component.rect = new Rect(0, (1 - h) * 0.5f, 1, h);
+                camera.rect = new Rect(0, (1 - h) * 0.5f, 1, h);
             }
             else
             {
                 // On a wider screen the viewport is pillarboxed: a ratio of 0.75 gives w = 0.75,
                 // with 12.5% bars on each side.
                 float w = (9f / 16f) / base_screenRatio;
-                component.rect = new Rect((1 - w) * 0.5f, 0, w, 1);
+                camera.rect = new Rect((1 - w) * 0.5f, 0, w, 1);
             }
         }
 

@@ -37,7 +37,7 @@ public class SaveTests {
 	public void FreshSaveDefaults() {
 		Play.Start();
 		Assert.True(PlayerPrefsManager.SoundEnable);
-		Assert.False(PlayerPrefsManager.UnlockHardMode || PlayerPrefsManager.ShowedTuotrial || PlayerPrefsManager.RemovedAD);
+		Assert.False(PlayerPrefsManager.UnlockHardMode || PlayerPrefsManager.ShowedTutorial || PlayerPrefsManager.RemovedAD);
 		Assert.Equal(new[] { 3, 3, 3 }, new[] { PlayerPrefsManager.MaxStageEnableNormal, PlayerPrefsManager.MaxStageEnableHard, PlayerPrefsManager.MaxStageEnableVeryHard });
 		Assert.Equal(0, PlayerPrefsManager.ClearedStageCountNormal + PlayerPrefsManager.ClearedStageCountHard + PlayerPrefsManager.ClearedStageCountVeryHard);
 	}

@@ -140,7 +140,7 @@ public class ScreenTests {
 		Assert.Equal("", Play.Run("send GUIController OnClickStage 4"));
 		Assert.Contains("scene Tutorial", Play.Run("send GUIController OnClickStage 3"));
 		Assert.Equal(3, GameManager.Instance.Stage);
-		PlayerPrefsManager.ShowedTuotrial = true;
+		PlayerPrefsManager.ShowedTutorial = true;
 		Play.Load("StageSelect", GameMode.Normal);
 		Assert.Contains("scene Game", Play.Run("send GUIController OnClickStage 10"));
 		Assert.Equal(10, GameManager.Instance.Stage);
@@ -153,7 +153,7 @@ public class ScreenTests {
 		Assert.Equal(1100, Play.Get<RectTransform>("Contents").rect.height);
 		Assert.Equal(1080, Play.Get<RectTransform>("Contents").rect.width);
 		Assert.Contains("scene Game", Play.Run("send GUIController OnClickStart"));
-		Assert.True(PlayerPrefsManager.ShowedTuotrial);
+		Assert.True(PlayerPrefsManager.ShowedTutorial);
 	}
 
 	[Fact]

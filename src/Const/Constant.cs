@@ -7,7 +7,7 @@ namespace ZigZagNyampoo.Const
     /// </summary>
     public static class Constant
     {
-        public const int UnlockVeryHardCleard = 20;
+        public const int UnlockVeryHardCleared = 20;
         public const int MaxStageCount = 100;
         public const int AddingMaxStageEnable = 3;
 

@@ -144,10 +144,7 @@ namespace ZigZagNyampoo.Manager
             set { PlayerPrefs.SetInt(KeyClearedStageCountVeryHard, value); }
         }
 
-        /// <summary>
-        /// The key used is "showed_tutorial"; only the property name is spelled this way.
-        /// </summary>
-        public static bool ShowedTuotrial
+        public static bool ShowedTutorial
         {
             get { return PlayerPrefsX.GetBool(KeyShowedTutorial, false); }
             set { PlayerPrefsX.SetBool(KeyShowedTutorial, value); }

@@ -92,7 +92,7 @@ namespace ZigZagNyampoo.Scene.ModeSelect
 			
 			// Hard clears count only first clears, so this needs 20 distinct Hard stages. The same
 			// threshold is used in SetVeryHardModeState and OnClickDebugModeEnable.
-			if(PlayerPrefsManager.ClearedStageCountHard >= Constant.UnlockVeryHardCleard)
+			if(PlayerPrefsManager.ClearedStageCountHard >= Constant.UnlockVeryHardCleared)
 			{
 				GameManager.Instance.Mode = GameMode.VeryHard;
 				Application.LoadLevel(SceneName.StageSelect);
@@ -133,7 +133,7 @@ namespace ZigZagNyampoo.Scene.ModeSelect
 			var buttonSize  = ButtonVeryHard.GetComponent<RectTransform>();
 			var width = 0.0f;
 			var x = 0.0f;
-			if (PlayerPrefsManager.ClearedStageCountHard >= Constant.UnlockVeryHardCleard)
+			if (PlayerPrefsManager.ClearedStageCountHard >= Constant.UnlockVeryHardCleared)
 			{
 				buttonImage.sprite = SpriteButtonVeryHard;
 				width = 589;
@@ -153,9 +153,9 @@ namespace ZigZagNyampoo.Scene.ModeSelect
 		{
 			PlayerPrefsManager.UnlockHardMode = true;
 			// This raises the count to the threshold only, and never lowers a higher count.
-			if (PlayerPrefsManager.ClearedStageCountHard < Constant.UnlockVeryHardCleard)
+			if (PlayerPrefsManager.ClearedStageCountHard < Constant.UnlockVeryHardCleared)
 			{
-				PlayerPrefsManager.ClearedStageCountHard = Constant.UnlockVeryHardCleard;
+				PlayerPrefsManager.ClearedStageCountHard = Constant.UnlockVeryHardCleared;
 			}
 			
 			// Reloading the scene runs Awake again, which refreshes both button states.

@@ -23,7 +23,7 @@ namespace ZigZagNyampoo.Scene.StageSelect
 			SoundManager.Instance.PlaySE("se_select_button");
 
 			GameManager.Instance.Stage = stage;
-			Application.LoadLevel(PlayerPrefsManager.ShowedTuotrial ? SceneName.Game : SceneName.Tutorial);
+			Application.LoadLevel(PlayerPrefsManager.ShowedTutorial ? SceneName.Game : SceneName.Tutorial);
 		}
 
 		private int GetMaxStageEnable()

@@ -29,7 +29,7 @@ namespace ZigZagNyampoo.Scene.Tutorial {
 		public void OnClickStart() {
 			Log.D("Click Start");
 			Singleton<SoundManager>.Instance.PlaySE("se_select_button", null);
-			ZigZagNyampoo.Manager.PlayerPrefsManager.ShowedTuotrial = true;
+			ZigZagNyampoo.Manager.PlayerPrefsManager.ShowedTutorial = true;
 			Application.LoadLevel(SceneName.Game);
 		}
 	}
